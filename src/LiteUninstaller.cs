@@ -16,12 +16,12 @@ internal class LiteUninstaller
             using (RegistryKey hklm = RegistryKey.OpenBaseKey(
                 RegistryHive.LocalMachine,
                 RegistryView.Registry64))
-            using (RegistryKey item = hklm.OpenSubKey(
+            using (RegistryKey uninstallKey = hklm.OpenSubKey(
                 @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{A055D669-2D64-4205-ACF1-484F8CA05040}_is1"))
             {
-                string candidate = item == null
+                string candidate = uninstallKey == null
                     ? null
-                    : item.GetValue("UninstallString") as string;
+                    : uninstallKey.GetValue("UninstallString") as string;
                 // Strip spaces, then quotes; a value carrying arguments after the path then fails
                 // File.Exists.
                 string path = candidate == null
